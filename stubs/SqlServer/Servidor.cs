@@ -59,7 +59,7 @@ static class Programa
 }
 
 /// <summary>One client connection: TDS messages in, PostgreSQL work, TDS tokens out.</summary>
-class Sesion
+partial class Sesion
 {
     readonly TcpClient cliente;
     readonly string cadenaPg;
@@ -197,6 +197,8 @@ class Sesion
             var t = Ejecuta((string)parametros[0].Valor, valores, 0xFF);
             return t.Cierre(0xFE).Bytes();
         }
+        if (procedimiento.Equals("dbo.SIAE_Kardex_PuedeImprimirse", StringComparison.OrdinalIgnoreCase))
+            return PuedeImprimirse(parametros);
         var error = new Tokens().Error("No se encontró el procedimiento almacenado '" + procedimiento + "'.");
         return error.Done(0xFE, 0x02, 0).Bytes();
     }
@@ -423,6 +425,12 @@ class Tokens
     {
         if (token == 0xFE) Byte(0x79).Int(Fallo ? 1 : 0);
         return Done(token, Fallo ? 0x02 : 0, 0);
+    }
+
+    /// <summary>An output parameter's value: bit or tinyint.</summary>
+    public Tokens Retorno(int ordinal, string nombre, bool esBit, byte valor)
+    {
+        return Byte(0xAC).UShort(ordinal).BVarChar(nombre).Byte(0x01).Int(0).UShort(0).Raw(esBit ? (byte)0x68 : (byte)0x26, 1, 1, valor);
     }
 
     public Tokens Error(string mensaje)

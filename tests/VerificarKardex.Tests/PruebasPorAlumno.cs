@@ -119,5 +119,54 @@ namespace VerificarKardex.Tests
             Assert.Equal("05.0", calificacion["calificacion"]);
             Assert.Equal(autorizacion["id_autorizacion_calificaciones_eliminadas"], calificacion["id_autorizacion_calificaciones_eliminadas"]);
         }
+
+        static Label SinErrores(FormPorAlumno f)
+        {
+            Carga(f);
+            Assert.Empty(Base.Campo<DataGridView>(f, "dataGridViewErroresPorAlumno").Rows.Cast<DataGridViewRow>());
+            Label mensaje = Base.Campo<Label>(f, "labelSinErrores");
+            Assert.True(mensaje.Visible);
+            return mensaje;
+        }
+
+        [Fact]
+        public void ImpresionDeKardexLimpioEnVerde()
+        {
+            Base.Alumno();
+            Base.Kardex(1001, "2022-2023", "S1", 1, "A", 1, "08.0");
+            using (var f = Revision())
+            {
+                Label mensaje = SinErrores(f);
+                Assert.Equal(System.Drawing.Color.Green, mensaje.ForeColor);
+                Assert.Equal("No se encontró ningún problema para revisión manual en este Kardex.", mensaje.Text);
+            }
+        }
+
+        [Fact]
+        public void ImpresionBloqueadaPorCalificacionSinFechaDeActa()
+        {
+            Base.Alumno();
+            Base.Kardex(1002, "2022-2023", "S1", 1, "R", 1, "05.0");
+            int sin_fecha = Base.Kardex(1002, "2023-2024", "S1", 1, "A", 2, "09.0", fecha_acta: null);
+            using (var f = Revision())
+            {
+                Label mensaje = SinErrores(f);
+                Assert.Equal(System.Drawing.Color.DarkRed, mensaje.ForeColor);
+                Assert.Contains("Tipo de problema:\r\nFalta la fecha de acta\r\n", mensaje.Text);
+                Assert.Contains("Id=" + sin_fecha + "\r\nMateria=1002 - PROGRAMACION\r\nPeriodo=2023-2024 S1", mensaje.Text);
+            }
+        }
+
+        [Fact]
+        public void ImpresionQueNoSePuedeConsultarEnNaranja()
+        {
+            Base.Alumno();
+            using (var f = new FormPorAlumno(Base.Cadena, "311527", "PEREZ LOPEZ JUAN", "101", "INGENIERIA EN COMPUTACION", "2022", "2015", "", "prueba"))
+            {
+                Label mensaje = SinErrores(f);
+                Assert.Equal(System.Drawing.Color.DarkOrange, mensaje.ForeColor);
+                Assert.Contains("No fue posible hacer la revisión automática en base de datos.\r\n\r\nDetalle técnico:\r\n", mensaje.Text);
+            }
+        }
     }
 }
