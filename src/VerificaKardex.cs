@@ -172,9 +172,21 @@ namespace VerificarKardex
                                                          ref ciclo_periodo_ante,
                                                          RENGLON[ind_reg]["numero_oportunidad"].ToString(), ref num_oport_mat);
 
+                            errorExcedeOportunidadesMateria(info_materia, ref errores_encontrados, clave_unica, clave_carrera, clave_plan_estudios, generacion, activo,
+                                                              RENGLON[ind_reg]["id"].ToString(), RENGLON[ind_reg]["clave_materia"].ToString(),
+                                                              RENGLON[ind_reg]["clave_tipo_examen"].ToString(), num_oport_mat);
+
                             errorNumOportunidadRegularizacion(info_materia, ref errores_encontrados, clave_unica, clave_carrera, clave_plan_estudios, generacion, activo,
                                                                 RENGLON[ind_reg]["id"].ToString(), RENGLON[ind_reg]["clave_materia"].ToString(),
                                                                 RENGLON[ind_reg]["clave_tipo_examen"].ToString(), RENGLON[ind_reg]["numero_oportunidad"].ToString(), ref num_oport_reg);
+
+                            errorExcedeOportunidadesRegularizacionesMateria(info_materia, ref errores_encontrados, clave_unica, clave_carrera, clave_plan_estudios, generacion, activo,
+                                                                              RENGLON[ind_reg]["id"].ToString(), RENGLON[ind_reg]["clave_materia"].ToString(),
+                                                                              RENGLON[ind_reg]["clave_tipo_examen"].ToString(), num_oport_reg);
+
+                            errorExcedeOportunidadesRegularizacionesCarrera(info_materia, ref errores_encontrados, clave_unica, clave_carrera, clave_plan_estudios, generacion, activo,
+                                                                              RENGLON[ind_reg]["id"].ToString(), RENGLON[ind_reg]["clave_materia"].ToString(),
+                                                                              RENGLON[ind_reg]["clave_tipo_examen"].ToString(), num_oport_reg);
 
                             errorActivo(info_materia, ref errores_encontrados, clave_unica, clave_carrera, clave_plan_estudios, generacion, activo,
                                         RENGLON[ind_reg]["id"].ToString(), RENGLON[ind_reg]["clave_materia"].ToString(),

@@ -40,7 +40,8 @@ namespace VerificarKardex.Tests
             Consulta("INSERT INTO AlumnosCarreras (clave_unica, clave_carrera, generacion, clave_plan_estudios, clave_estatus, clave_grado, activo) VALUES (311527, '101', 2022, 2015, 1, 'L', '1')");
             Consulta("INSERT INTO PlanesEstudios (clave_plan_estudios, clave_carrera, Regularizacion_materia, Regularizaciones_plan, minima_aprobatoria) VALUES (2015, '101', @p0, @p1, @p2)",
                      regularizacion_materia, regularizaciones_plan, minima);
-            Consulta("INSERT INTO Materias (clave_materia, clave_habitat, nombre) VALUES (1001, 'ICO', 'CALCULO I'); INSERT INTO Materias (clave_materia, clave_habitat, nombre) VALUES (1002, 'ICO', 'PROGRAMACION')");
+            Consulta("INSERT INTO Materias (clave_materia, clave_habitat, nombre) VALUES (1001, 'ICO', 'CALCULO I'); INSERT INTO Materias (clave_materia, clave_habitat, nombre) VALUES (1002, 'ICO', 'PROGRAMACION'); " +
+                     "INSERT INTO Materias (clave_materia, clave_habitat, nombre) VALUES (1003, 'ICO', 'FISICA I'); INSERT INTO Materias (clave_materia, clave_habitat, nombre) VALUES (1004, 'ICO', 'QUIMICA')");
             Consulta("INSERT INTO Profesores (rpe_profesor, apellido_paterno, apellido_materno, nombre) VALUES (5001, 'GARCIA', 'RUIZ', 'ANA')");
         }
 
