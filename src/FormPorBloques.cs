@@ -632,7 +632,7 @@ namespace VerificarKardex
             // the student or refill the list from a fresh check.
             erroresPorAlumno.errores.Clear();
             erroresPorAlumno.errores = null;
-            if (es_todas_materias)
+            if (!aplica_filtro_materias)
             {
                 // The list entry and the grid row are removed at the same index. The grid row
                 // position is used as the list index elsewhere, so the two must stay aligned.
@@ -644,6 +644,8 @@ namespace VerificarKardex
                 // A separate VerificaKardex re-reads this student after the writes, leaving
                 // VERIFICA's list untouched, and its entry [0] is this student. Only the error
                 // list is copied into the existing entry, so the student keeps its place.
+                // The grid is enabled here, so removing the selected row loads the next student's
+                // errors through SelectionChanged by its index; the row goes before the list entry.
                 VerificaKardex revalidarErrores = new VerificaKardex(CADENA_CONEXION);
                 revalidarErrores.verificaAlumno(erroresPorAlumno.clave_unica, erroresPorAlumno.clave_carrera, erroresPorAlumno.clave_plan_estudios, erroresPorAlumno.generacion, erroresPorAlumno.activo);
                 if (revalidarErrores.ERRORES_POR_ALUMNO != null)
@@ -660,14 +662,14 @@ namespace VerificarKardex
                     }
                     else
                     {
-                        VERIFICA.ERRORES_POR_ALUMNO.RemoveAt(indice);
                         dataGridViewAlumnos.Rows.RemoveAt(indice);
+                        VERIFICA.ERRORES_POR_ALUMNO.RemoveAt(indice);
                     }
                 }
                 else
                 {
-                    VERIFICA.ERRORES_POR_ALUMNO.RemoveAt(indice);
                     dataGridViewAlumnos.Rows.RemoveAt(indice);
+                    VERIFICA.ERRORES_POR_ALUMNO.RemoveAt(indice);
                 }
             }
             // Once no student remains, the per-student controls are reset and the main action is

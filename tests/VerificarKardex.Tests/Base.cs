@@ -45,15 +45,27 @@ namespace VerificarKardex.Tests
             Consulta("INSERT INTO Profesores (rpe_profesor, apellido_paterno, apellido_materno, nombre) VALUES (5001, 'GARCIA', 'RUIZ', 'ANA')");
         }
 
-        /// <summary>One Kardex row of student 311527; returns its id.</summary>
+        /// <summary>One Kardex row, of student 311527 unless another is named; returns its id.</summary>
         public static int Kardex(int materia, string ciclo, string periodo, int tipo_examen, string estado, int oportunidad, string calificacion,
-                                 string fecha_acta = "2022-12-10", object mes = null, int activo = 1, string grupo = "01", int modalidad = 1)
+                                 string fecha_acta = "2022-12-10", object mes = null, int activo = 1, string grupo = "01", int modalidad = 1, int clave_unica = 311527)
         {
             DataTable t = Consulta("INSERT INTO Kardex (clave_unica, cve_carrera, cve_plan_estudios, generacion, clave_materia, clave_ciclo_escolar, periodo, clave_tipo_examen, mesregularizacion, " +
                                    "estado_materia, numero_oportunidad, clave_grupo, rpe_profesor, calificacion, activo, fecha_acta, id_tipo_modalidad) " +
-                                   "VALUES (311527, '101', 2015, 2022, @p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, 5001, @p8, @p9, @p10, @p11); SELECT SCOPE_IDENTITY() AS id",
-                                   materia, ciclo, periodo, tipo_examen, mes ?? 0, estado, oportunidad, grupo, calificacion, activo, fecha_acta, modalidad);
+                                   "VALUES (@p12, '101', 2015, 2022, @p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, 5001, @p8, @p9, @p10, @p11); SELECT SCOPE_IDENTITY() AS id",
+                                   materia, ciclo, periodo, tipo_examen, mes ?? 0, estado, oportunidad, grupo, calificacion, activo, fecha_acta, modalidad, clave_unica);
             return Convert.ToInt32(t.Rows[0]["id"]);
+        }
+
+        /// <summary>Lets the form's timers tick until the condition holds.</summary>
+        public static void Espera(Func<bool> condicion)
+        {
+            DateTime limite = DateTime.Now.AddSeconds(60);
+            while (!condicion())
+            {
+                if (DateTime.Now > limite) throw new TimeoutException();
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(5);
+            }
         }
 
         public static T Campo<T>(object objeto, string nombre)
