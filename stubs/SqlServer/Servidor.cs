@@ -88,7 +88,7 @@ partial class Sesion
                 {
                     case 0x12: Envia(RespuestaPrelogin()); break;
                     case 0x10: Envia(RespuestaLogin(datos)); break;
-                    case 0x01: Envia(Lote(Encoding.Unicode.GetString(datos, SaltaEncabezados(datos), datos.Length - SaltaEncabezados(datos)))); break;
+                    case 0x01: Envia(Lote(datos)); break;
                     case 0x03: Envia(Rpc(datos)); break;
                     default: Envia(new Tokens().Done(0xFD, tipo == 0x06 ? 0x20 : 0, 0).Bytes()); break;
                 }
@@ -203,9 +203,10 @@ partial class Sesion
         return error.Done(0xFE, 0x02, 0).Bytes();
     }
 
-    byte[] Lote(string sql)
+    byte[] Lote(byte[] datos)
     {
-        var t = Ejecuta(sql, new Dictionary<string, object>(), 0xFD);
+        int inicio = SaltaEncabezados(datos);
+        var t = Ejecuta(Encoding.Unicode.GetString(datos, inicio, datos.Length - inicio), new Dictionary<string, object>(), 0xFD);
         return t.Cierre(0xFD).Bytes();
     }
 

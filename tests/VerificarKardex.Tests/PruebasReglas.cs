@@ -7,15 +7,25 @@ namespace VerificarKardex.Tests
     /// <summary>The rules of VerificaKardex.verificaAlumno that the review jobs rest on.</summary>
     public class PruebasReglas
     {
-        /// <summary>Checks student 311527 with a new verifier; returns "id: problem -> solution" for each flagged record.</summary>
-        static List<string> Errores(string activo = "1")
+        /// <summary>Checks student 311527 with a new verifier; returns each flagged record.</summary>
+        static List<ErroresPorMateria> Marcados(string activo = "1")
         {
             var verifica = new VerificaKardex(Base.Cadena);
             verifica.verificaAlumno("311527", "101", "2015", "2022", activo);
-            if (verifica.ERRORES_POR_ALUMNO == null) return new List<string>();
+            if (verifica.ERRORES_POR_ALUMNO == null) return new List<ErroresPorMateria>();
             return ((ErroresPorAlumno)verifica.ERRORES_POR_ALUMNO.Cast<object>().Single()).errores.Cast<ErroresPorMateria>()
-                   .Where(e => e.tipo_error.nombre != NombreError.SinError)
-                   .Select(e => e.id_registro + ": " + e.info_completa_gpo.desc_tipo_error + " -> " + e.info_completa_gpo.desc_solucion).ToList();
+                   .Where(e => e.tipo_error.nombre != NombreError.SinError).ToList();
+        }
+
+        /// <summary>"id: problem -> solution" for each flagged record.</summary>
+        static List<string> Errores(string activo = "1")
+        {
+            return Descripciones(Marcados(activo));
+        }
+
+        static List<string> Descripciones(List<ErroresPorMateria> marcados)
+        {
+            return marcados.Select(e => e.id_registro + ": " + e.info_completa_gpo.desc_tipo_error + " -> " + e.info_completa_gpo.desc_solucion).ToList();
         }
 
         [Fact]
@@ -26,14 +36,13 @@ namespace VerificarKardex.Tests
             int minuscula = Base.Kardex(1002, "2022-2023", "S1", 1, "A", 1, "ac");
             int fuera_de_rango = Base.Kardex(1003, "2022-2023", "S1", 1, "A", 1, "12");
             int ilegible = Base.Kardex(1004, "2022-2023", "S1", 1, "R", 1, "X1");
+            List<ErroresPorMateria> marcados = Marcados();
             Assert.Equal(new[] {
                 sin_formato + ": Calificación Incorrecta -> Reemplazar Calificación por 08.0",
                 minuscula + ": Calificación Incorrecta -> Reemplazar Calificación por AC",
                 fuera_de_rango + ": Calificación Incorrecta -> Reemplazar Calificación por 12",
-                ilegible + ": Calificación Incorrecta -> Reemplazar Calificación por X1" }, Errores());
-            var verifica = new VerificaKardex(Base.Cadena);
-            verifica.verificaAlumno("311527", "101", "2015", "2022", "1");
-            var tipos = ((ErroresPorAlumno)verifica.ERRORES_POR_ALUMNO[0]).errores.Cast<ErroresPorMateria>().Select(e => e.tipo_error.nombre).ToArray();
+                ilegible + ": Calificación Incorrecta -> Reemplazar Calificación por X1" }, Descripciones(marcados));
+            var tipos = marcados.Select(e => e.tipo_error.nombre).ToArray();
             Assert.Equal(new[] { NombreError.FormatoCalificacionMenor, NombreError.FormatoCalificacionMenor, NombreError.FormatoCalificacionMayor, NombreError.FormatoCalificacionMayor }, tipos);
         }
 
