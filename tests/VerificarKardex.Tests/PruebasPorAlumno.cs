@@ -68,14 +68,14 @@ namespace VerificarKardex.Tests
             Base.Alumno();
             Base.Kardex(1001, "2022-2023", "S1", 1, "A", 1, "8");
             Base.Kardex(1002, "2022-2023", "S1", 1, "R", 1, "05.0", grupo: "02");
-            Base.Kardex(1002, "2022-2023", "S1", 1, "R", 1, "05.0", grupo: "02");
+            Base.Kardex(1002, "2022-2023", "S1", 1, "R", 1, "04.0", grupo: "02");
             using (var f = Revision())
             {
                 Assert.Empty(Carga(f));
                 var filas = Base.Filas(Base.Campo<DataGridView>(f, "dataGridViewErroresPorAlumno"));
                 Assert.Equal(3, filas.Count);
                 Assert.Equal("ICO-01|CALCULO I|5001|GARCIA RUIZ ANA|AGO-DIC 2022|10/12/2022|ORD|1|A|8|Calificación Incorrecta|Reemplazar Calificación por 08.0", filas[0]);
-                Assert.Equal(1, filas.Count(r => r.EndsWith("|05.0|Registro Repetido|Borrar el Registro")));
+                Assert.Equal(1, filas.Count(r => r.EndsWith("|04.0|Registro Repetido|Borrar el Registro")));
                 Assert.Equal(new[] { "TODAS LAS MATERIAS", "ICO-01  CALCULO I", "ICO-02  PROGRAMACION" }, Base.Campo<ComboBox>(f, "comboBoxMateria").Items.Cast<string>());
                 Assert.True(Base.Campo<Button>(f, "buttonAplicarSoluciones").Visible);
             }
@@ -102,7 +102,7 @@ namespace VerificarKardex.Tests
             Base.Alumno();
             int mal_escrita = Base.Kardex(1001, "2022-2023", "S1", 1, "A", 1, "8");
             Base.Kardex(1002, "2022-2023", "S1", 1, "R", 1, "05.0", grupo: "02");
-            int repetido = Base.Kardex(1002, "2022-2023", "S1", 1, "R", 1, "05.0", grupo: "02");
+            int repetido = Base.Kardex(1002, "2022-2023", "S1", 1, "R", 1, "04.0", grupo: "02");
             using (var f = Revision())
             {
                 Carga(f);
@@ -116,7 +116,7 @@ namespace VerificarKardex.Tests
             Assert.Equal(1002, autorizacion["clave_materia"]);
             Assert.Equal("prueba", autorizacion["modifico"]);
             DataRow calificacion = Base.Consulta("SELECT * FROM CalificacionesEliminadas").Rows.Cast<DataRow>().Single();
-            Assert.Equal("05.0", calificacion["calificacion"]);
+            Assert.Equal("04.0", calificacion["calificacion"]);
             Assert.Equal(autorizacion["id_autorizacion_calificaciones_eliminadas"], calificacion["id_autorizacion_calificaciones_eliminadas"]);
         }
 

@@ -23,7 +23,7 @@ namespace VerificarKardex.Tests
             int mal_escrita = Base.Kardex(1001, "2022-2023", "S1", 1, "A", 1, "8");
             int fuera_de_rango = Base.Kardex(1002, "2022-2023", "S1", 1, "A", 1, "12");
             Base.Kardex(1001, "2022-2023", "S1", 1, "R", 1, "05.0", clave_unica: 311528);
-            int repetido = Base.Kardex(1001, "2022-2023", "S1", 1, "R", 1, "05.0", clave_unica: 311528);
+            int repetido = Base.Kardex(1001, "2022-2023", "S1", 1, "R", 1, "04.0", clave_unica: 311528);
             Base.Kardex(1001, "2022-2023", "S1", 1, "A", 1, "09.0", clave_unica: 311529);
             return new[] { mal_escrita, fuera_de_rango, repetido };
         }

@@ -67,10 +67,10 @@ namespace VerificarKardex.Tests
             int despues1 = Base.Kardex(1001, "2022-2023", "S2", 2, "A", 1, "09.0");
             int despues2 = Base.Kardex(1001, "2023-2024", "S1", 1, "R", 2, "05.0");
             Base.Kardex(1002, "2022-2023", "S1", 1, "R", 1, "05.0");
-            int repetido = Base.Kardex(1002, "2022-2023", "S1", 1, "R", 1, "05.0");
+            int repetido = Base.Kardex(1002, "2022-2023", "S1", 1, "R", 1, "04.0");
             Base.Kardex(1002, "2022-2023", "S1", 4, "R", 1, "05.0", fecha_acta: "2023-01-10", mes: 1);
             Base.Kardex(1002, "2022-2023", "S1", 4, "R", 2, "05.0", fecha_acta: "2023-02-10", mes: 2);
-            int regularizacion_repetida = Base.Kardex(1002, "2022-2023", "S1", 4, "R", 2, "05.0", fecha_acta: "2023-02-10", mes: 2);
+            int regularizacion_repetida = Base.Kardex(1002, "2022-2023", "S1", 4, "R", 2, "04.0", fecha_acta: "2023-02-10", mes: 2);
             Assert.Equal(new[] {
                 despues1 + ": Registro Improcedente -> Borrar el Registro",
                 despues2 + ": Registro Improcedente -> Borrar el Registro",
