@@ -105,8 +105,7 @@ namespace VerificarKardex.Tests
         {
             string texto = c.Text;
             if (c is DataGridView grid)
-                foreach (DataGridViewRow r in grid.Rows)
-                    texto += "\n" + string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(celda => Convert.ToString(celda.Value)));
+                texto += string.Concat(Filas(grid).Select(fila => "\n" + fila));
             foreach (FieldInfo campo in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(string)))
                 texto += "\n" + campo.GetValue(c);
             return texto + string.Concat(c.Controls.Cast<Control>().Select(h => "\n" + Describe(h)));
