@@ -1,5 +1,13 @@
 -- README example: student 311527 of career 101 (plan 2015, generation 2022) with a badly written
--- grade, a repeated record and a regularization without its month.
+-- grade, a repeated record and a regularization without its month. Its rows are deleted first, so
+-- loading it again, or after the tests, leaves exactly this example.
+DELETE FROM dbo.Kardex WHERE clave_unica = 311527;
+DELETE FROM dbo.AlumnosCarreras WHERE clave_unica = 311527;
+DELETE FROM dbo.Alumnos WHERE clave_unica = 311527;
+DELETE FROM dbo.PlanesEstudios WHERE clave_plan_estudios = 2015 AND clave_carrera = '101';
+DELETE FROM dbo.Carreras WHERE clave_carrera = '101';
+DELETE FROM dbo.Materias WHERE clave_materia IN (1001, 1002);
+DELETE FROM dbo.Profesores WHERE rpe_profesor = 5001;
 INSERT INTO dbo.Carreras (clave_carrera, nombre, nombrecorto, clave_grado) VALUES ('101', 'INGENIERIA EN COMPUTACION', 'ICO', 'L');
 INSERT INTO dbo.Alumnos (clave_unica, apellido_paterno, apellido_materno, nombre) VALUES (311527, 'PEREZ', 'LOPEZ', 'JUAN');
 INSERT INTO dbo.AlumnosCarreras (clave_unica, clave_carrera, generacion, clave_plan_estudios, clave_estatus, clave_grado, activo) VALUES (311527, '101', 2022, 2015, 1, 'L', '1');

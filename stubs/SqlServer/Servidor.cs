@@ -283,7 +283,6 @@ partial class Sesion
 class Parametro
 {
     public string Nombre;
-    public bool Salida;
     public object Valor;
 }
 
@@ -317,7 +316,7 @@ class LectorRpc
         while (pos < d.Length)
         {
             var p = new Parametro { Nombre = Texto(d[pos++]) };
-            p.Salida = (d[pos++] & 0x01) != 0;
+            pos++; // status flags
             p.Valor = Valor();
             lista.Add(p);
         }
