@@ -204,7 +204,8 @@ namespace VerificarKardex
             row2["clave_grado"] = "P";
             // The three synthetic rows take positions 0 to 2, so a combo index equals the CARRERAS
             // row index. clave_carrera "%" matches any program. clave_grado "%" matches any level,
-            // "L" matches grade L, and "P" relies on the folding in cargaGeneraciones.
+            // "L" matches grade L, and "P" matches E, M and D through the folding in cargaGeneraciones
+            // and timerIniciaRevision_Tick.
             CARRERAS.Rows.InsertAt(row, 0);
             CARRERAS.Rows.InsertAt(row1, 1);
             CARRERAS.Rows.InsertAt(row2, 2);
@@ -232,9 +233,10 @@ namespace VerificarKardex
         }
         private void cargaGeneraciones()
         {
-            // E, M and D are folded into P so the "P" row matches all three. Generation is
-            // compared as varchar so LIKE and "%" work on it.
-            string query = " SELECT   CONVERT(VARCHAR, generacion) AS generacion, CONVERT(VARCHAR, generacion) AS descripcion  FROM     dbo.AlumnosCarreras  WHERE   (clave_carrera LIKE @clave_carrera) AND (REPLACE(REPLACE(REPLACE(clave_grado, 'E', 'P'), 'M', 'P'), 'D', 'P') LIKE @clave_grado)  GROUP BY CONVERT(VARCHAR, generacion)  ORDER BY CONVERT(VARCHAR, generacion) DESC ";
+            // E, M and D are folded into P on both sides, so the "P" row matches all three and a
+            // postgraduate career matches its own students. Generation is compared as varchar so
+            // LIKE and "%" work on it.
+            string query = " SELECT   CONVERT(VARCHAR, generacion) AS generacion, CONVERT(VARCHAR, generacion) AS descripcion  FROM     dbo.AlumnosCarreras  WHERE   (clave_carrera LIKE @clave_carrera) AND (REPLACE(REPLACE(REPLACE(clave_grado, 'E', 'P'), 'M', 'P'), 'D', 'P') LIKE REPLACE(REPLACE(REPLACE(@clave_grado, 'E', 'P'), 'M', 'P'), 'D', 'P'))  GROUP BY CONVERT(VARCHAR, generacion)  ORDER BY CONVERT(VARCHAR, generacion) DESC ";
             // Cleared because Fill appends. The columns are kept.
             GENERACION.Rows.Clear();
             consultaDatos(ref GENERACION, query,
@@ -417,7 +419,7 @@ namespace VerificarKardex
         private void timerIniciaRevision_Tick(object sender, EventArgs e)
         {
             timerIniciaRevision.Stop();
-            string query = " SELECT     TOP (100) PERCENT dbo.AlumnosCarreras.clave_carrera, CONVERT(varchar, dbo.AlumnosCarreras.generacion) AS generacion, dbo.AlumnosCarreras.clave_grado,             dbo.AlumnosCarreras.clave_unica, dbo.AlumnosCarreras.clave_plan_estudios, dbo.AlumnosCarreras.Clave_area_especializacion, dbo.AlumnosCarreras.activo,             ISNULL(dbo.Alumnos.apellido_paterno, '') + ' ' + ISNULL(dbo.Alumnos.apellido_materno, '') + ' ' + ISNULL(dbo.Alumnos.nombre, '') AS nombre,  dbo.Carreras.nombre AS carrera  FROM       dbo.AlumnosCarreras INNER JOIN             dbo.Alumnos ON dbo.AlumnosCarreras.clave_unica = dbo.Alumnos.clave_unica INNER JOIN             dbo.Carreras ON dbo.AlumnosCarreras.clave_carrera = dbo.Carreras.clave_carrera  WHERE      (CONVERT(varchar, dbo.AlumnosCarreras.generacion) LIKE @generacion) AND (dbo.AlumnosCarreras.clave_carrera LIKE @clave_carrera) AND (dbo.AlumnosCarreras.clave_grado LIKE @clave_grado)  ORDER BY   generacion DESC, dbo.AlumnosCarreras.clave_carrera, dbo.Alumnos.apellido_paterno, dbo.Alumnos.apellido_materno, dbo.Alumnos.nombre ";
+            string query = " SELECT     TOP (100) PERCENT dbo.AlumnosCarreras.clave_carrera, CONVERT(varchar, dbo.AlumnosCarreras.generacion) AS generacion, dbo.AlumnosCarreras.clave_grado,             dbo.AlumnosCarreras.clave_unica, dbo.AlumnosCarreras.clave_plan_estudios, dbo.AlumnosCarreras.Clave_area_especializacion, dbo.AlumnosCarreras.activo,             ISNULL(dbo.Alumnos.apellido_paterno, '') + ' ' + ISNULL(dbo.Alumnos.apellido_materno, '') + ' ' + ISNULL(dbo.Alumnos.nombre, '') AS nombre,  dbo.Carreras.nombre AS carrera  FROM       dbo.AlumnosCarreras INNER JOIN             dbo.Alumnos ON dbo.AlumnosCarreras.clave_unica = dbo.Alumnos.clave_unica INNER JOIN             dbo.Carreras ON dbo.AlumnosCarreras.clave_carrera = dbo.Carreras.clave_carrera  WHERE      (CONVERT(varchar, dbo.AlumnosCarreras.generacion) LIKE @generacion) AND (dbo.AlumnosCarreras.clave_carrera LIKE @clave_carrera) AND (REPLACE(REPLACE(REPLACE(dbo.AlumnosCarreras.clave_grado, 'E', 'P'), 'M', 'P'), 'D', 'P') LIKE REPLACE(REPLACE(REPLACE(@clave_grado, 'E', 'P'), 'M', 'P'), 'D', 'P'))  ORDER BY   generacion DESC, dbo.AlumnosCarreras.clave_carrera, dbo.Alumnos.apellido_paterno, dbo.Alumnos.apellido_materno, dbo.Alumnos.nombre ";
             // Fill appends, so the previous run's students are cleared first.
             ALUMNOS.Rows.Clear();
             // Combo indexes are used directly as row indexes into CARRERAS and GENERACION, which

@@ -93,6 +93,22 @@ namespace VerificarKardex.Tests
         }
 
         [Fact]
+        public void PosgradoListaSusGeneracionesYRevisaASusAlumnos()
+        {
+            Alumnos();
+            int id = Base.Kardex(1001, "2024-2025", "S1", 1, "A", 1, "8", clave_unica: 311530);
+            Base.Consulta("UPDATE Kardex SET cve_carrera = '202', cve_plan_estudios = 2020, generacion = 2024 WHERE id = @p0", id);
+            using (var f = Abre())
+            {
+                var carreras = Base.Campo<ComboBox>(f, "comboBoxCarreras");
+                carreras.SelectedIndex = carreras.Items.IndexOf("MCO - MAESTRIA EN COMPUTACION");
+                Assert.Equal(new[] { "Todas", "2024" }, Base.Campo<ComboBox>(f, "comboBoxGeneracion").Items.Cast<string>().ToArray());
+                Revisa(f, "Todas las Carreras de Posgrado");
+                Assert.Equal(new[] { "1|311530|BRAVO PAZ ROSA|MAESTRIA EN COMPUTACION|2024|2020" }, Base.Filas(Base.Campo<DataGridView>(f, "dataGridViewAlumnos")).ToArray());
+            }
+        }
+
+        [Fact]
         public void RevisionAvisaDeLasCorreccionesAutomaticas()
         {
             Alumnos();
