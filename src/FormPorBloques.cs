@@ -965,9 +965,11 @@ namespace VerificarKardex
 
         private void dataGridViewAlumnos_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
-            // Keeps column 0 numbered from 1 to n after removals.
+            // Keeps column 0 numbered from 1 to n after removals, and N_ALUMNO equal to the rows
+            // left, so a review resumed after "Aplicar" adds its next row at the right index.
             for (int i = 0; i < dataGridViewAlumnos.Rows.Count; i++)
                 dataGridViewAlumnos.Rows[i].Cells[0].Value = (i + 1).ToString();
+            N_ALUMNO = dataGridViewAlumnos.Rows.Count;
         }
 
         private void comboBoxSolucionesTodas_SelectedIndexChanged(object sender, EventArgs e)

@@ -109,6 +109,37 @@ namespace VerificarKardex.Tests
         }
 
         [Fact]
+        public void ReanudarTrasAplicarEnPausaListaALosAlumnosSiguientes()
+        {
+            Alumnos();
+            Base.Consulta("INSERT INTO Alumnos (clave_unica, apellido_paterno, apellido_materno, nombre) VALUES (311531, 'RAMOS', 'CRUZ', 'ELSA'); INSERT INTO Alumnos (clave_unica, apellido_paterno, apellido_materno, nombre) VALUES (311532, 'SOLIS', 'VEGA', 'IVAN'); " +
+                          "INSERT INTO AlumnosCarreras (clave_unica, clave_carrera, generacion, clave_plan_estudios, clave_estatus, clave_grado, activo) VALUES (311531, '101', 2022, 2015, 1, 'L', '1'); " +
+                          "INSERT INTO AlumnosCarreras (clave_unica, clave_carrera, generacion, clave_plan_estudios, clave_estatus, clave_grado, activo) VALUES (311532, '101', 2022, 2015, 1, 'L', '1')");
+            Base.Kardex(1001, "2022-2023", "S1", 1, "A", 1, "7", clave_unica: 311531);
+            Base.Kardex(1001, "2022-2023", "S1", 1, "A", 1, "9", clave_unica: 311532);
+            using (var f = Abre())
+            {
+                var carreras = Base.Campo<ComboBox>(f, "comboBoxCarreras");
+                carreras.SelectedIndex = carreras.Items.IndexOf("ICO - INGENIERIA EN COMPUTACION");
+                var alumnos = Base.Campo<DataGridView>(f, "dataGridViewAlumnos");
+                Base.Invoca(f, "buttonAccion_Click");
+                Base.Invoca(f, "timerIniciaRevision_Tick");
+                Base.Invoca(f, "timerCicloRevision_Tick");
+                Base.Invoca(f, "timerCicloRevision_Tick");
+                Base.Invoca(f, "buttonAccion_Click");
+                Assert.Equal(2, alumnos.Rows.Count);
+                alumnos.CurrentCell = alumnos.Rows[0].Cells[0];
+                Base.Invoca(f, "buttonAplicarSoluciones_Click");
+                Base.Invoca(f, "buttonAccion_Click");
+                Base.Espera(() => Base.Campo<TextBox>(f, "textBoxEstado").Text == "Revisión Completada");
+
+                Assert.Equal(new[] { "1|311527", "2|311531", "3|311532" }, Base.Filas(alumnos).Select(r => r.Substring(0, r.IndexOf('|', 2))).ToArray());
+                alumnos.CurrentCell = alumnos.Rows[2].Cells[0];
+                Assert.Contains(Base.Filas(Base.Campo<DataGridView>(f, "dataGridViewErroresPorAlumno")), r => r.EndsWith("|Reemplazar Calificación por 09.0"));
+            }
+        }
+
+        [Fact]
         public void RevisionAvisaDeLasCorreccionesAutomaticas()
         {
             Alumnos();
