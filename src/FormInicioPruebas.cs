@@ -218,8 +218,8 @@ namespace VerificarKardex
 
             // Every value is passed as text, so a DB null arrives as an empty string.
             // Environment.UserName is the Windows logon of the current user.
-            FormPorAlumno formulario = new FormPorAlumno(CADENA_CONEXION, row["clave_unica"].ToString(), row["nombre_alumno"].ToString(), row["clave_carrera"].ToString(), row["nombre_carrera"].ToString(), row["generacion"].ToString(), row["clave_plan_estudios"].ToString(), row["clave_estatus"].ToString(), Environment.UserName);
-            formulario.ShowDialog(this);
+            using (FormPorAlumno formulario = new FormPorAlumno(CADENA_CONEXION, row["clave_unica"].ToString(), row["nombre_alumno"].ToString(), row["clave_carrera"].ToString(), row["nombre_carrera"].ToString(), row["generacion"].ToString(), row["clave_plan_estudios"].ToString(), row["clave_estatus"].ToString(), Environment.UserName))
+                formulario.ShowDialog(this);
         }
     }
 }

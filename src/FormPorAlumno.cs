@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Data.SqlClient;
 using System.Drawing;
+using System.Globalization;
 using System.Text;
 using System.Windows.Forms;
 
@@ -124,7 +125,7 @@ namespace VerificarKardex
         private void cargaCtes()
         {
             RPE_AUTORIZA = "0";
-            String txt_consulta = " SELECT   TOP (100) PERCENT dbo.AutoridadesXCargos.rpe_profesor, CONVERT(VARCHAR, dbo.AutoridadesXCargos.fecha_inicio, 103) AS fecha_inicio, CONVERT(varchar,           dbo.AutoridadesXCargos.fecha_termino, 103) AS fecha_termino, CONVERT(VARCHAR, GETDATE(), 103) AS fecha_actual  FROM     dbo.AutoridadesCargos INNER JOIN           dbo.AutoridadesXCargos ON dbo.AutoridadesCargos.id_autoridad_cargo = dbo.AutoridadesXCargos.id_autoridad_cargo  WHERE    (dbo.AutoridadesCargos.id_autoridad_cargo = 9)  ORDER BY CONVERT(VARCHAR, dbo.AutoridadesXCargos.fecha_inicio, 103) DESC, CONVERT(varchar, dbo.AutoridadesXCargos.fecha_termino, 103) DESC ";
+            String txt_consulta = " SELECT   TOP (100) PERCENT dbo.AutoridadesXCargos.rpe_profesor, CONVERT(VARCHAR, dbo.AutoridadesXCargos.fecha_inicio, 103) AS fecha_inicio, CONVERT(varchar,           dbo.AutoridadesXCargos.fecha_termino, 103) AS fecha_termino, CONVERT(VARCHAR, GETDATE(), 103) AS fecha_actual  FROM     dbo.AutoridadesCargos INNER JOIN           dbo.AutoridadesXCargos ON dbo.AutoridadesCargos.id_autoridad_cargo = dbo.AutoridadesXCargos.id_autoridad_cargo  WHERE    (dbo.AutoridadesCargos.id_autoridad_cargo = 9)  ORDER BY dbo.AutoridadesXCargos.fecha_inicio DESC, dbo.AutoridadesXCargos.fecha_termino DESC ";
             DataTable cons = new DataTable();
             consultaDatos(ref cons, txt_consulta);
             if (cons.Rows.Count > 0)
@@ -152,11 +153,11 @@ namespace VerificarKardex
             // A start date that cannot be parsed falls back to an early value and an end date to a
             // far-future value, so a missing bound leaves that side of the range open.
             DateTime fec_inicio = new DateTime(1950, 1, 1);
-            try { fec_inicio = DateTime.Parse(fec_ini); } catch { fec_inicio = new DateTime(1950, 1, 1); }
+            try { fec_inicio = DateTime.ParseExact(fec_ini, "dd/MM/yyyy", CultureInfo.InvariantCulture); } catch { fec_inicio = new DateTime(1950, 1, 1); }
             DateTime fec_termino = new DateTime(2070, 1, 1);
-            try { fec_termino = DateTime.Parse(fec_ter); } catch { fec_termino = new DateTime(2070, 1, 1); }
+            try { fec_termino = DateTime.ParseExact(fec_ter, "dd/MM/yyyy", CultureInfo.InvariantCulture); } catch { fec_termino = new DateTime(2070, 1, 1); }
             DateTime fec_actual = DateTime.Now.Date;
-            try { fec_actual = DateTime.Parse(fec_act); } catch { fec_actual = DateTime.Now.Date; }
+            try { fec_actual = DateTime.ParseExact(fec_act, "dd/MM/yyyy", CultureInfo.InvariantCulture); } catch { fec_actual = DateTime.Now.Date; }
             if ((fec_inicio <= fec_actual) && (fec_termino >= fec_actual)) return true; else return false;
         }
 
@@ -276,8 +277,8 @@ namespace VerificarKardex
             labelSinErrores.Padding = new Padding(35);
 
             labelSinErrores.TextAlign = ContentAlignment.MiddleLeft;
-            // Replaces the bold designer font with a regular one for the long message.
-            labelSinErrores.Font = new Font(labelSinErrores.Font, FontStyle.Regular);
+            // Replaces the bold designer font with a regular one, once, for the long message.
+            if (labelSinErrores.Font.Bold) labelSinErrores.Font = new Font(labelSinErrores.Font, FontStyle.Regular);
 
             labelSinErrores.BringToFront();
         }
@@ -805,9 +806,12 @@ namespace VerificarKardex
             if (txt_consulta != "")
             {
                 DataTable c = new DataTable();
-                SqlDataAdapter da = new SqlDataAdapter(txt_consulta, CADENA_CONEXION);
+                // One transaction: if any statement fails, none of the batch stays written, and
+                // the error is shown before the list is reloaded.
+                SqlDataAdapter da = new SqlDataAdapter("SET XACT_ABORT ON; BEGIN TRANSACTION; " + txt_consulta + " COMMIT TRANSACTION;", CADENA_CONEXION);
                 da.SelectCommand.Parameters.AddRange(PARAMETROS_CONSULTA.ToArray());
-                da.Fill(c);
+                try { da.Fill(c); }
+                catch (SqlException ex) { MessageBox.Show(ex.Message, "ATENCIÓN", MessageBoxButtons.OK, MessageBoxIcon.Error); }
             }
             //
             cargaErrores();
@@ -887,7 +891,7 @@ namespace VerificarKardex
             {
                 try
                 {
-                    DateTime fech_acta = DateTime.Parse(fecha_acta);
+                    DateTime fech_acta = DateTime.ParseExact(fecha_acta, "dd/MM/yyyy", CultureInfo.InvariantCulture);
                     // The date is rebuilt from its parts and read back with SQL style 103
                     // (dd/mm/yyyy). For example, day 5 of month 3 becomes "05/03/" followed by the
                     // four-digit year. An empty or unparseable date becomes the NULL literal.

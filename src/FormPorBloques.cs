@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -117,9 +118,9 @@ namespace VerificarKardex
         {
             RPE_AUTORIZA = "0";
             // Dates come back as text in style 103 (dd/mm/yyyy) and are parsed again in
-            // comparaFechas. The parse therefore depends on the current culture reading day before
-            // month.
-            string query = " SELECT   dbo.AutoridadesXCargos.rpe_profesor, CONVERT(VARCHAR, dbo.AutoridadesXCargos.fecha_inicio, 103) AS fecha_inicio, CONVERT(varchar,           dbo.AutoridadesXCargos.fecha_termino, 103) AS fecha_termino, CONVERT(VARCHAR, GETDATE(), 103) AS fecha_actual  FROM     dbo.AutoridadesCargos INNER JOIN           dbo.AutoridadesXCargos ON dbo.AutoridadesCargos.id_autoridad_cargo = dbo.AutoridadesXCargos.id_autoridad_cargo  WHERE    (dbo.AutoridadesCargos.id_autoridad_cargo = 9)  ORDER BY CONVERT(VARCHAR, dbo.AutoridadesXCargos.fecha_inicio, 103) DESC, CONVERT(varchar, dbo.AutoridadesXCargos.fecha_termino, 103) DESC ";
+            // comparaFechas with that same format, whatever the current culture. The rows are
+            // ordered by the dates themselves, the latest start first.
+            string query = " SELECT   dbo.AutoridadesXCargos.rpe_profesor, CONVERT(VARCHAR, dbo.AutoridadesXCargos.fecha_inicio, 103) AS fecha_inicio, CONVERT(varchar,           dbo.AutoridadesXCargos.fecha_termino, 103) AS fecha_termino, CONVERT(VARCHAR, GETDATE(), 103) AS fecha_actual  FROM     dbo.AutoridadesCargos INNER JOIN           dbo.AutoridadesXCargos ON dbo.AutoridadesCargos.id_autoridad_cargo = dbo.AutoridadesXCargos.id_autoridad_cargo  WHERE    (dbo.AutoridadesCargos.id_autoridad_cargo = 9)  ORDER BY dbo.AutoridadesXCargos.fecha_inicio DESC, dbo.AutoridadesXCargos.fecha_termino DESC ";
             DataTable resultado = new DataTable();
             consultaDatos(ref resultado, query);
             if (resultado.Rows.Count > 0)
@@ -151,7 +152,7 @@ namespace VerificarKardex
             DateTime fecha_ini = new DateTime(1950, 1, 1);
             try
             {
-                fecha_ini = DateTime.Parse(fec_ini);
+                fecha_ini = DateTime.ParseExact(fec_ini, "dd/MM/yyyy", CultureInfo.InvariantCulture);
             }
             catch
             {
@@ -160,7 +161,7 @@ namespace VerificarKardex
             DateTime fecha_ter = new DateTime(2070, 1, 1);
             try
             {
-                fecha_ter = DateTime.Parse(fec_ter);
+                fecha_ter = DateTime.ParseExact(fec_ter, "dd/MM/yyyy", CultureInfo.InvariantCulture);
             }
             catch
             {
@@ -169,7 +170,7 @@ namespace VerificarKardex
             DateTime fecha_act = DateTime.Now.Date;
             try
             {
-                fecha_act = DateTime.Parse(fec_act);
+                fecha_act = DateTime.ParseExact(fec_act, "dd/MM/yyyy", CultureInfo.InvariantCulture);
             }
             catch
             {
@@ -264,7 +265,9 @@ namespace VerificarKardex
 
         private void buttonAccion_Click(object sender, EventArgs e)
         {
-            comboBoxSoluciones.SelectedIndex = 0;
+            // A new review starts with every solution chosen; the other captions keep the choice.
+            if (buttonAccion.Text == "Iniciar la Revisión")
+                comboBoxSoluciones.SelectedIndex = 0;
             // The caption is the process state. These literals must match exactly the captions set
             // elsewhere in the form.
             if (buttonAccion.Text == "Iniciar la Revisión")
@@ -327,7 +330,7 @@ namespace VerificarKardex
                         }
                         // The estimate counts only progress since this point, so the paused time
                         // does not inflate it.
-                        IND_INI_RELOJ = IND_ALU;
+                        IND_INI_RELOJ = PASO == "REVISION" ? IND_ALU : ALUMNOS_RESUELTOS;
                         RELOJ_INI = DateTime.Now;
                         if (PASO == "REVISION")
                             timerCicloRevision.Start();
@@ -624,10 +627,11 @@ namespace VerificarKardex
             if (query != "")
             {
                 DataTable respuesta = new DataTable();
-                // All statements built for this student run as a single command. Fill only
+                // All statements built for this student run as a single command, in one
+                // transaction, so a failing statement leaves none of them written. Fill only
                 // executes them and returns no rows. It is skipped when no error matched the
                 // chosen mode.
-                consultaDatos(ref respuesta, query, PARAMETROS_CAMBIOS.ToArray());
+                consultaDatos(ref respuesta, "SET XACT_ABORT ON; BEGIN TRANSACTION; " + query + " COMMIT TRANSACTION;", PARAMETROS_CAMBIOS.ToArray());
             }
             PARAMETROS_CAMBIOS.Clear();
             // The in-memory error list is dropped in every case. The branches below either remove
@@ -675,13 +679,13 @@ namespace VerificarKardex
                 }
             }
             // Once no student remains, the per-student controls are reset and the main action is
-            // disabled.
+            // disabled, unless it resumes a paused run.
             if (dataGridViewAlumnos.Rows.Count == 0)
             {
                 buttonAplicarSoluciones.Visible = false;
                 dataGridViewErroresPorAlumno.Rows.Clear();
                 comboBoxMateria.Items.Clear();
-                buttonAccion.Enabled = false;
+                buttonAccion.Enabled = buttonAccion.Text == "Reanudar";
             }
         }
         private void buttonAplicarSoluciones_Click(object sender, EventArgs e)
@@ -764,7 +768,7 @@ namespace VerificarKardex
             {
                 try
                 {
-                    DateTime newDate = DateTime.Parse(fecha_acta);
+                    DateTime newDate = DateTime.ParseExact(fecha_acta, "dd/MM/yyyy", CultureInfo.InvariantCulture);
                     fecha = "CONVERT(datetime, '" + newDate.Day.ToString().PadLeft(2, '0') + "/" + newDate.Month.ToString().PadLeft(2, '0') + "/" + newDate.Year.ToString().PadLeft(4, '0') + "', 103)";
                 }
                 catch
@@ -934,6 +938,7 @@ namespace VerificarKardex
             dataGridViewErroresPorAlumno.Enabled = false;
             dataGridViewAlumnos.Rows.Clear();
             dataGridViewAlumnos.Enabled = false;
+            buttonAplicarSoluciones.Visible = false;
             labelActualmente2.Text = "Carrera: ~";
             labelActualmente3.Text = "Generación: ~";
             muestraOcultaCarreras(true);

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Data.SqlClient;
 using System.Data;
 using System.Collections;
+using System.Globalization;
 
 namespace VerificarKardex
 {
@@ -348,9 +349,9 @@ namespace VerificarKardex
             {
                 try
                 {
-                    // The value arrives as dd/mm/yyyy from style 103, so how it parses depends on
-                    // the current culture.
-                    DateTime d = DateTime.Parse(fecha_acta);
+                    // The value arrives as dd/mm/yyyy from style 103 and is read in that format,
+                    // whatever the current culture.
+                    DateTime d = DateTime.ParseExact(fecha_acta, "dd/MM/yyyy", CultureInfo.InvariantCulture);
                     fecha_act = "CONVERT(datetime, '" + d.Day.ToString().PadLeft(2, '0') +
                                 "/" + d.Month.ToString().PadLeft(2, '0') +
                                 "/" + d.Year.ToString().PadLeft(4, '0') + "', 103)"; ;

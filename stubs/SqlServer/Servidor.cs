@@ -211,8 +211,9 @@ partial class Sesion
     }
 
     /// <summary>
-    /// Runs the statements in order, each on its own; the first error ends the batch. done is the
-    /// token that closes each statement (DONE in a batch, DONEINPROC in a procedure).
+    /// Runs the statements in order, each on its own; the first error ends the batch and rolls back
+    /// a transaction that it began. done is the token that closes each statement (DONE in a batch,
+    /// DONEINPROC in a procedure).
     /// </summary>
     internal Tokens Ejecuta(string lote, Dictionary<string, object> parametros, byte done)
     {
@@ -223,6 +224,7 @@ partial class Sesion
             try
             {
                 string sql = Traductor.Traduce(sentencia, identidad);
+                if (sql == "") { t.Done(done, 0, 0); continue; }
                 string columnaIdentidad = ColumnaIdentidad(sql);
                 if (columnaIdentidad != null) sql += " RETURNING " + columnaIdentidad;
                 using var cmd = new NpgsqlCommand(sql, pg);
@@ -243,6 +245,8 @@ partial class Sesion
             catch (Exception ex) when (ex is NpgsqlException || ex is InvalidOperationException || ex is NotSupportedException)
             {
                 t.Error(ex is PostgresException pex ? pex.MessageText : ex.Message);
+                // Undoes what a BEGIN TRANSACTION of this batch wrote; outside one, PostgreSQL only warns.
+                if (ex is PostgresException) new NpgsqlCommand("ROLLBACK", pg).ExecuteNonQuery();
                 t.Fallo = true;
                 break;
             }

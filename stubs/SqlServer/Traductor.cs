@@ -38,6 +38,9 @@ static class Traductor
     /// </summary>
     public static string Traduce(string sentencia, long? identidad)
     {
+        // Nothing to run for SET XACT_ABORT: a batch here always ends at its first error, and
+        // Servidor.Ejecuta then rolls back the transaction the batch began.
+        if (Regex.IsMatch(sentencia, @"^\s*SET\s+XACT_ABORT\b", RegexOptions.IgnoreCase)) return "";
         string sql = Regex.Replace(sentencia, @"\[([^\]]+)\]", "$1");
         sql = Regex.Replace(sql, @"\bTOP\s*\(\s*100\s*\)\s*PERCENT\b", "", RegexOptions.IgnoreCase);
         string limite = "";

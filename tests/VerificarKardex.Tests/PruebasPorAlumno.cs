@@ -106,6 +106,16 @@ namespace VerificarKardex.Tests
             using (var f = Revision())
             {
                 Carga(f);
+                Base.Consulta("ALTER TABLE CalificacionesEliminadas ADD CONSTRAINT sin_cuatro CHECK (calificacion <> '04.0')");
+                try
+                {
+                    Base.Invoca(f, "buttonAplicarSoluciones_Click");
+                    Assert.Contains(Base.CierraDialogos(() => Base.Invoca(f, "timerEjecuta_Tick")), d => d.Contains("sin_cuatro"));
+                }
+                finally { Base.Consulta("ALTER TABLE CalificacionesEliminadas DROP CONSTRAINT sin_cuatro"); }
+                Assert.Equal("8", Base.Consulta("SELECT calificacion FROM Kardex WHERE id = @p0", mal_escrita).Rows[0][0]);
+                Assert.Empty(Base.Consulta("SELECT * FROM AutorizacionCalificacionesEliminadas").Rows.Cast<DataRow>());
+
                 Base.Invoca(f, "buttonAplicarSoluciones_Click");
                 Base.CierraDialogos(() => Base.Invoca(f, "timerEjecuta_Tick"));
                 Assert.Empty(Base.Campo<DataGridView>(f, "dataGridViewErroresPorAlumno").Rows.Cast<DataGridViewRow>());

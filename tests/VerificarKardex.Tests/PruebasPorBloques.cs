@@ -125,11 +125,11 @@ namespace VerificarKardex.Tests
                 Base.Invoca(f, "buttonAccion_Click");
                 Base.Invoca(f, "timerIniciaRevision_Tick");
                 Base.Invoca(f, "timerCicloRevision_Tick");
-                Base.Invoca(f, "timerCicloRevision_Tick");
                 Base.Invoca(f, "buttonAccion_Click");
-                Assert.Equal(2, alumnos.Rows.Count);
+                Assert.Equal(1, alumnos.Rows.Count);
                 alumnos.CurrentCell = alumnos.Rows[0].Cells[0];
                 Base.Invoca(f, "buttonAplicarSoluciones_Click");
+                Assert.True(Base.Campo<Button>(f, "buttonAccion").Enabled);
                 Base.Invoca(f, "buttonAccion_Click");
                 Base.Espera(() => Base.Campo<TextBox>(f, "textBoxEstado").Text == "Revisión Completada");
 
@@ -204,6 +204,23 @@ namespace VerificarKardex.Tests
         }
 
         [Fact]
+        public void AplicarSolucionesATodosSoloConLaSolucionElegida()
+        {
+            int[] ids = Alumnos();
+            using (var f = Abre())
+            {
+                Revisa(f, "Todas las Carreras");
+                Base.Campo<ComboBox>(f, "comboBoxSolucionesTodas").SelectedIndex = 1;
+                Base.CierraDialogos(() => Base.Invoca(f, "buttonAccion_Click"));
+                Base.Invoca(f, "buttonAccion_Click");
+                Base.Invoca(f, "buttonAccion_Click");
+                Base.Espera(() => Base.Campo<Button>(f, "buttonAccion").Text == "Proceso Terminado");
+            }
+            Assert.Equal("08.0", Base.Consulta("SELECT calificacion FROM Kardex WHERE id = @p0", ids[0]).Rows[0][0]);
+            Assert.Single(Base.Consulta("SELECT id FROM Kardex WHERE id = @p0", ids[2]).Rows);
+        }
+
+        [Fact]
         public void NuevaRevisionVuelveALaEleccionDeCarreraYGeneracion()
         {
             Alumnos();
@@ -212,6 +229,7 @@ namespace VerificarKardex.Tests
                 Revisa(f, "Todas las Carreras");
                 Base.Invoca(f, "buttonNuevaRevision_Click");
                 Assert.Equal("Iniciar la Revisión", Base.Campo<Button>(f, "buttonAccion").Text);
+                Assert.False(Base.Campo<Button>(f, "buttonAplicarSoluciones").Visible);
                 Assert.True(Base.Campo<ComboBox>(f, "comboBoxCarreras").Visible);
                 Assert.Empty(Base.Campo<DataGridView>(f, "dataGridViewAlumnos").Rows);
                 Revisa(f, "MCO - MAESTRIA EN COMPUTACION");

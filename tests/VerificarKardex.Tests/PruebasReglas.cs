@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Xunit;
 
@@ -128,10 +129,13 @@ namespace VerificarKardex.Tests
             Base.Kardex(1001, "2022-2023", "S1", 1, "R", 1, "05.0", grupo: "01");
             int aislado = Base.Kardex(1001, "2023-2024", "S1", 2, "R", 1, "05.0", fecha_acta: "2024-01-15", grupo: "07");
             var verifica = new VerificaKardex(Base.Cadena);
-            verifica.verificaAlumno("311527", "101", "2015", "2022", "1");
+            CultureInfo cultura = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            try { verifica.verificaAlumno("311527", "101", "2015", "2022", "1"); }
+            finally { CultureInfo.CurrentCulture = cultura; }
             Assert.True(verifica.ARREGLOS_AUTOMATICOS);
             Assert.Equal("1001~5001~AGO-DIC 2023~15/01/2024~EE~No existe el Grupo y/o \r\nel Alumno no tiene Inscripción~Cambiar examen al periodo AGO-DIC 2022(*).⌂", verifica.ARREGLOS_AUTOMATICOS_DESC_AISLADOS);
-            Assert.Equal("2022-2023|S1|01", string.Join("|", Base.Consulta("SELECT clave_ciclo_escolar, periodo, clave_grupo FROM Kardex WHERE id = @p0", aislado).Rows[0].ItemArray));
+            Assert.Equal("2022-2023|S1|01|20240115", string.Join("|", Base.Consulta("SELECT clave_ciclo_escolar, periodo, clave_grupo, CONVERT(VARCHAR, fecha_acta, 112) FROM Kardex WHERE id = @p0", aislado).Rows[0].ItemArray));
 
             Base.Consulta("UPDATE Kardex SET clave_ciclo_escolar = '2023-2024', clave_grupo = '07' WHERE id = @p0", aislado);
             Base.Consulta("INSERT INTO ProfesoresMateriasHorario (clave_ciclo_escolar, periodo, clave_grupo, clave_materia, rpe_profesor) VALUES ('2023-2024', 'S1', '07', 1001, 5001)");
