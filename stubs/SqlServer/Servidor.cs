@@ -45,7 +45,7 @@ static class Programa
                 Ejecuta(con, Traductor.Traduce(sentencia, null));
     }
 
-    static void Ejecuta(NpgsqlConnection con, string sql)
+    internal static void Ejecuta(NpgsqlConnection con, string sql)
     {
         using var cmd = new NpgsqlCommand(sql, con);
         cmd.ExecuteNonQuery();
@@ -246,7 +246,7 @@ partial class Sesion
             {
                 t.Error(ex is PostgresException pex ? pex.MessageText : ex.Message);
                 // Undoes what a BEGIN TRANSACTION of this batch wrote; outside one, PostgreSQL only warns.
-                if (ex is PostgresException) new NpgsqlCommand("ROLLBACK", pg).ExecuteNonQuery();
+                if (ex is PostgresException) Programa.Ejecuta(pg, "ROLLBACK");
                 t.Fallo = true;
                 break;
             }
