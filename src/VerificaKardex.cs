@@ -503,10 +503,8 @@ namespace VerificarKardex
         }
 
         /// <summary>
-        /// Indexes into TIPOS_ERROR are the NombreError values. The check methods use the same
-        /// numbers: 0 major format, 1 status, 2 minor format, 3 improper, 4 repeated, 5 and 6
-        /// attempts, 7 active, 8 to 10 exceeded limits, 11 no error. The array size of 12 must
-        /// match.
+        /// Indexes into TIPOS_ERROR are the NombreError values, and the check methods read it by
+        /// those names. The array size of 12 must match.
         /// </summary>
         void definicionDeTiposErrores()
         {
@@ -651,7 +649,7 @@ namespace VerificarKardex
                     ErroresPorMateria err_mat = new ErroresPorMateria();
                     err_mat.id_registro = id_registro;
                     err_mat.clave_materia = clave_materia;
-                    err_mat.tipo_error = TIPOS_ERROR[10];
+                    err_mat.tipo_error = TIPOS_ERROR[(int)NombreError.ExcedeOpotunidadesRegularizacionesCarrera];
                     err_mat.info_completa_gpo = info_materia;
 
                     obtenDescErrorSolucion_ExcedeOportunidadesRegularizacionesCarrera(ref err_mat);
@@ -694,7 +692,7 @@ namespace VerificarKardex
                     ErroresPorMateria err_mat = new ErroresPorMateria();
                     err_mat.id_registro = id_registro;
                     err_mat.clave_materia = clave_materia;
-                    err_mat.tipo_error = TIPOS_ERROR[9];
+                    err_mat.tipo_error = TIPOS_ERROR[(int)NombreError.ExcedeOpotunidadesRegularizacionesMateria];
                     err_mat.info_completa_gpo = info_materia;
 
                     obtenDescErrorSolucion_ExcedeOportunidadesRegularizacionesMateria(ref err_mat);
@@ -734,7 +732,7 @@ namespace VerificarKardex
                     ErroresPorMateria err_mat = new ErroresPorMateria();
                     err_mat.id_registro = id_registro;
                     err_mat.clave_materia = clave_materia;
-                    err_mat.tipo_error = TIPOS_ERROR[8];
+                    err_mat.tipo_error = TIPOS_ERROR[(int)NombreError.ExcedeOpotunidadesMateria];
                     err_mat.info_completa_gpo = info_materia;
 
                     obtenDescErrorSolucion_ExcedeOportunidadesMateria(ref err_mat);
@@ -771,7 +769,7 @@ namespace VerificarKardex
                 ErroresPorMateria err_mat = new ErroresPorMateria();
                 err_mat.id_registro = id_registro;
                 err_mat.clave_materia = clave_materia;
-                err_mat.tipo_error = TIPOS_ERROR[7];
+                err_mat.tipo_error = TIPOS_ERROR[(int)NombreError.EstadoCarreraActiva];
                 err_mat.activo = activo;
                 err_mat.info_completa_gpo = info_materia;
 
@@ -821,7 +819,7 @@ namespace VerificarKardex
                     ErroresPorMateria err_mat = new ErroresPorMateria();
                     err_mat.id_registro = id_registro;
                     err_mat.clave_materia = clave_materia;
-                    err_mat.tipo_error = TIPOS_ERROR[6];
+                    err_mat.tipo_error = TIPOS_ERROR[(int)NombreError.NumOportunidadRegularizacion];
                     err_mat.numero_oportunidad_regularizacion = num_oport_reg.ToString();
                     err_mat.info_completa_gpo = info_materia;
 
@@ -882,7 +880,7 @@ namespace VerificarKardex
                     ErroresPorMateria err_mat = new ErroresPorMateria();
                     err_mat.id_registro = id_registro;
                     err_mat.clave_materia = clave_materia;
-                    err_mat.tipo_error = TIPOS_ERROR[5];
+                    err_mat.tipo_error = TIPOS_ERROR[(int)NombreError.NumOportunidadMateria];
                     err_mat.numero_oportunidad_materia = num_oport_mat.ToString();
                     err_mat.info_completa_gpo = info_materia;
 
@@ -922,7 +920,7 @@ namespace VerificarKardex
                 ErroresPorMateria err_mat = new ErroresPorMateria();
                 err_mat.id_registro = id_registro;
                 err_mat.clave_materia = clave_materia;
-                err_mat.tipo_error = TIPOS_ERROR[4];
+                err_mat.tipo_error = TIPOS_ERROR[(int)NombreError.RegistroRepetido];
                 err_mat.info_completa_gpo = info_materia;
 
                 obtenDescErrorSolucion_RegistroRepetido(ref err_mat);
@@ -977,7 +975,7 @@ namespace VerificarKardex
                         ErroresPorMateria err_mat = new ErroresPorMateria();
                         err_mat.id_registro = id_registro;
                         err_mat.clave_materia = cve_mat;
-                        err_mat.tipo_error = TIPOS_ERROR[3];
+                        err_mat.tipo_error = TIPOS_ERROR[(int)NombreError.RegistroInprocedente];
                         err_mat.info_completa_gpo = info_materia;
 
                         obtenDescErrorSolucion_RegistroImprocedente(ref err_mat);
@@ -1098,7 +1096,7 @@ namespace VerificarKardex
                 ErroresPorMateria err_mat = new ErroresPorMateria();
                 err_mat.id_registro = id_registro;
                 err_mat.clave_materia = clave_materia;
-                err_mat.tipo_error = TIPOS_ERROR[1];
+                err_mat.tipo_error = TIPOS_ERROR[(int)NombreError.CombinacionEstados];
                 err_mat.estado_materia = estado_nuevo;
                 err_mat.info_completa_gpo = info_materia;
 
@@ -1134,8 +1132,8 @@ namespace VerificarKardex
         /// <summary>
         /// Upper-cases the grade and normalises numbers to two integer digits and one decimal. AC,
         /// NA, NP and SD are accepted as they are. Negative, above 10 or non-numeric grades are
-        /// format errors (type 0). Case or format corrections are type 2 and also update the
-        /// in-memory row.
+        /// FormatoCalificacionMayor errors. Case or format corrections are FormatoCalificacionMenor
+        /// and also update the in-memory row.
         /// </summary>
         Boolean errorCalificacion(InfoCompletaGrupo info_materia, ref Boolean errores_encontrados, String clave_unica, String clave_carrera, String clave_plan_estudios, String generacion, String activo,
                                     String id_registro, String clave_materia, String calificacion, ref DataRow ren)
@@ -1186,8 +1184,8 @@ namespace VerificarKardex
                 ErroresPorMateria err_mat = new ErroresPorMateria();
                 err_mat.id_registro = id_registro;
                 err_mat.clave_materia = clave_materia;
-                if (error_formato) err_mat.tipo_error = TIPOS_ERROR[0];
-                else err_mat.tipo_error = TIPOS_ERROR[2];
+                if (error_formato) err_mat.tipo_error = TIPOS_ERROR[(int)NombreError.FormatoCalificacionMayor];
+                else err_mat.tipo_error = TIPOS_ERROR[(int)NombreError.FormatoCalificacionMenor];
                 err_mat.calificacion = calif;
                 err_mat.info_completa_gpo = info_materia;
 
@@ -1251,7 +1249,7 @@ namespace VerificarKardex
                     ErroresPorMateria err_mat = new ErroresPorMateria();
                     err_mat.id_registro = RENGLON[x]["id"].ToString();
                     err_mat.clave_materia = clave_materia;
-                    err_mat.tipo_error = TIPOS_ERROR[11];
+                    err_mat.tipo_error = TIPOS_ERROR[(int)NombreError.SinError];
 
                     InfoCompletaGrupo info_materia = new InfoCompletaGrupo();
                     cargaInfoMateria(ref info_materia, RENGLON[x]);
