@@ -370,7 +370,7 @@ namespace VerificarKardex
         /// professor, subject and exam type. Empty or NULL dates are skipped. The given date is
         /// returned when none is found.
         /// </summary>
-        String obtenFechaActa(String fecha_actual, String clave_ciclo_escolar, String periodo, String cleve_grupo, String rpe_profesor, String clave_materia, String clave_tipo_examen)
+        String obtenFechaActa(String fecha_actual, String clave_ciclo_escolar, String periodo, String clave_grupo, String rpe_profesor, String clave_materia, String clave_tipo_examen)
         {
             String msql = "" +
             " SELECT     TOP (100) PERCENT CONVERT(varchar, fecha_acta, 103) AS fecha_acta " +
@@ -384,7 +384,7 @@ namespace VerificarKardex
             consultaDatos(ref t, msql,
                           new SqlParameter("@clave_ciclo_escolar", clave_ciclo_escolar),
                           new SqlParameter("@periodo", periodo),
-                          new SqlParameter("@clave_grupo", cleve_grupo),
+                          new SqlParameter("@clave_grupo", clave_grupo),
                           new SqlParameter("@rpe_profesor", rpe_profesor),
                           new SqlParameter("@clave_materia", clave_materia),
                           new SqlParameter("@clave_tipo_examen", clave_tipo_examen));
@@ -404,7 +404,7 @@ namespace VerificarKardex
         /// </summary>
         void arreglaMesRegus(DataRow[] renf, ref DataTable kardex)
         {
-            int r_AC = 0;
+            int ultimo_ren = 0;
             String txt_update = "";
 
             for (int x = 0; x < renf.Length; x++)
@@ -423,12 +423,12 @@ namespace VerificarKardex
                 // Rows from Select are searched in the table starting at the last match, then
                 // backwards if not found. The id match is the same either way; the start point
                 // only reduces scanning when the orders agree.
-                for (int ren = r_AC; ren < kardex.Rows.Count; ren++)
+                for (int ren = ultimo_ren; ren < kardex.Rows.Count; ren++)
                 {
                     if (kardex.Rows[ren]["id"].ToString() == renf[x]["id"].ToString())
                     {
                         kardex.Rows[ren]["mesregularizacion"] = renf[x]["fecha_acta"].ToString().Split('/')[1];
-                        r_AC = ren;
+                        ultimo_ren = ren;
                         r_enc = true;
                         break;
                     }
@@ -436,12 +436,12 @@ namespace VerificarKardex
 
                 if (!r_enc)
                 {
-                    for (int ren = r_AC; ren >= 0; ren--)
+                    for (int ren = ultimo_ren; ren >= 0; ren--)
                     {
                         if (kardex.Rows[ren]["id"].ToString() == renf[x]["id"].ToString())
                         {
                             kardex.Rows[ren]["mesregularizacion"] = renf[x]["fecha_acta"].ToString().Split('/')[1];
-                            r_AC = ren;
+                            ultimo_ren = ren;
                             break;
                         }
                     }
@@ -643,8 +643,8 @@ namespace VerificarKardex
             {
                 if (num_oport_reg >= OPORTUNIDADES_REG_CARRERA)
                 {
-                    int uns = verificaErrorAlumno(ref errores_encontrados, clave_unica, clave_carrera, clave_plan_estudios, generacion, activo);
-                    ErroresPorAlumno err = (ErroresPorAlumno)ERRORES_POR_ALUMNO[uns];
+                    int ind_alumno = verificaErrorAlumno(ref errores_encontrados, clave_unica, clave_carrera, clave_plan_estudios, generacion, activo);
+                    ErroresPorAlumno err = (ErroresPorAlumno)ERRORES_POR_ALUMNO[ind_alumno];
 
                     ErroresPorMateria err_mat = new ErroresPorMateria();
                     err_mat.id_registro = id_registro;
@@ -656,14 +656,14 @@ namespace VerificarKardex
 
                     if (err.errores == null) err.errores = new ArrayList();
 
-                    int r_AC = revisionCasoCompleto(ref err.errores, err_mat.id_registro, err_mat.clave_materia);
-                    // Insert then RemoveAt(r_AC + 1) swaps out the entry previously at r_AC,
-                    // either a placeholder or an earlier error for the same record. Each record
-                    // therefore keeps exactly one entry, and the latest check to flag it wins.
-                    err.errores.Insert(r_AC, err_mat);
-                    err.errores.RemoveAt(r_AC + 1);
+                    int ind_error = revisionCasoCompleto(ref err.errores, err_mat.id_registro, err_mat.clave_materia);
+                    // Insert then RemoveAt(ind_error + 1) swaps out the entry previously at
+                    // ind_error, either a placeholder or an earlier error for the same record. Each
+                    // record therefore keeps exactly one entry, and the latest check to flag it wins.
+                    err.errores.Insert(ind_error, err_mat);
+                    err.errores.RemoveAt(ind_error + 1);
 
-                    ERRORES_POR_ALUMNO[uns] = err;
+                    ERRORES_POR_ALUMNO[ind_alumno] = err;
                 }
             }
         }
@@ -686,8 +686,8 @@ namespace VerificarKardex
             {
                 if (num_oport_reg >= OPORTUNIDADES_REG_MATERIA)
                 {
-                    int uns = verificaErrorAlumno(ref errores_encontrados, clave_unica, clave_carrera, clave_plan_estudios, generacion, activo);
-                    ErroresPorAlumno err = (ErroresPorAlumno)ERRORES_POR_ALUMNO[uns];
+                    int ind_alumno = verificaErrorAlumno(ref errores_encontrados, clave_unica, clave_carrera, clave_plan_estudios, generacion, activo);
+                    ErroresPorAlumno err = (ErroresPorAlumno)ERRORES_POR_ALUMNO[ind_alumno];
 
                     ErroresPorMateria err_mat = new ErroresPorMateria();
                     err_mat.id_registro = id_registro;
@@ -699,11 +699,11 @@ namespace VerificarKardex
 
                     if (err.errores == null) err.errores = new ArrayList();
 
-                    int r_AC = revisionCasoCompleto(ref err.errores, err_mat.id_registro, err_mat.clave_materia);
-                    err.errores.Insert(r_AC, err_mat);
-                    err.errores.RemoveAt(r_AC + 1);
+                    int ind_error = revisionCasoCompleto(ref err.errores, err_mat.id_registro, err_mat.clave_materia);
+                    err.errores.Insert(ind_error, err_mat);
+                    err.errores.RemoveAt(ind_error + 1);
 
-                    ERRORES_POR_ALUMNO[uns] = err;
+                    ERRORES_POR_ALUMNO[ind_alumno] = err;
                 }
             }
         }
@@ -726,8 +726,8 @@ namespace VerificarKardex
             {
                 if (num_oport_mat >= OPORTUNIDADES_MATERIA)
                 {
-                    int uns = verificaErrorAlumno(ref errores_encontrados, clave_unica, clave_carrera, clave_plan_estudios, generacion, activo);
-                    ErroresPorAlumno err = (ErroresPorAlumno)ERRORES_POR_ALUMNO[uns];
+                    int ind_alumno = verificaErrorAlumno(ref errores_encontrados, clave_unica, clave_carrera, clave_plan_estudios, generacion, activo);
+                    ErroresPorAlumno err = (ErroresPorAlumno)ERRORES_POR_ALUMNO[ind_alumno];
 
                     ErroresPorMateria err_mat = new ErroresPorMateria();
                     err_mat.id_registro = id_registro;
@@ -739,11 +739,11 @@ namespace VerificarKardex
 
                     if (err.errores == null) err.errores = new ArrayList();
 
-                    int r_AC = revisionCasoCompleto(ref err.errores, err_mat.id_registro, err_mat.clave_materia);
-                    err.errores.Insert(r_AC, err_mat);
-                    err.errores.RemoveAt(r_AC + 1);
+                    int ind_error = revisionCasoCompleto(ref err.errores, err_mat.id_registro, err_mat.clave_materia);
+                    err.errores.Insert(ind_error, err_mat);
+                    err.errores.RemoveAt(ind_error + 1);
 
-                    ERRORES_POR_ALUMNO[uns] = err;
+                    ERRORES_POR_ALUMNO[ind_alumno] = err;
                 }
             }
         }
@@ -763,8 +763,8 @@ namespace VerificarKardex
         {
             if (activo_ren != activo)
             {
-                int uns = verificaErrorAlumno(ref errores_encontrados, clave_unica, clave_carrera, clave_plan_estudios, generacion, activo);
-                ErroresPorAlumno err = (ErroresPorAlumno)ERRORES_POR_ALUMNO[uns];
+                int ind_alumno = verificaErrorAlumno(ref errores_encontrados, clave_unica, clave_carrera, clave_plan_estudios, generacion, activo);
+                ErroresPorAlumno err = (ErroresPorAlumno)ERRORES_POR_ALUMNO[ind_alumno];
 
                 ErroresPorMateria err_mat = new ErroresPorMateria();
                 err_mat.id_registro = id_registro;
@@ -777,11 +777,11 @@ namespace VerificarKardex
 
                 if (err.errores == null) err.errores = new ArrayList();
 
-                int r_AC = revisionCasoCompleto(ref err.errores, err_mat.id_registro, err_mat.clave_materia);
-                err.errores.Insert(r_AC, err_mat);
-                err.errores.RemoveAt(r_AC + 1);
+                int ind_error = revisionCasoCompleto(ref err.errores, err_mat.id_registro, err_mat.clave_materia);
+                err.errores.Insert(ind_error, err_mat);
+                err.errores.RemoveAt(ind_error + 1);
 
-                ERRORES_POR_ALUMNO[uns] = err;
+                ERRORES_POR_ALUMNO[ind_alumno] = err;
             }
         }
 
@@ -813,8 +813,8 @@ namespace VerificarKardex
 
                 if (num_oport != num_oport_reg)
                 {
-                    int uns = verificaErrorAlumno(ref errores_encontrados, clave_unica, clave_carrera, clave_plan_estudios, generacion, activo);
-                    ErroresPorAlumno err = (ErroresPorAlumno)ERRORES_POR_ALUMNO[uns];
+                    int ind_alumno = verificaErrorAlumno(ref errores_encontrados, clave_unica, clave_carrera, clave_plan_estudios, generacion, activo);
+                    ErroresPorAlumno err = (ErroresPorAlumno)ERRORES_POR_ALUMNO[ind_alumno];
 
                     ErroresPorMateria err_mat = new ErroresPorMateria();
                     err_mat.id_registro = id_registro;
@@ -827,11 +827,11 @@ namespace VerificarKardex
 
                     if (err.errores == null) err.errores = new ArrayList();
 
-                    int r_AC = revisionCasoCompleto(ref err.errores, err_mat.id_registro, err_mat.clave_materia);
-                    err.errores.Insert(r_AC, err_mat);
-                    err.errores.RemoveAt(r_AC + 1);
+                    int ind_error = revisionCasoCompleto(ref err.errores, err_mat.id_registro, err_mat.clave_materia);
+                    err.errores.Insert(ind_error, err_mat);
+                    err.errores.RemoveAt(ind_error + 1);
 
-                    ERRORES_POR_ALUMNO[uns] = err;
+                    ERRORES_POR_ALUMNO[ind_alumno] = err;
                 }
             }
         }
@@ -874,8 +874,8 @@ namespace VerificarKardex
                 if (num_oport_mat == 0) num_oport_mat = 1;
                 if (num_oport != num_oport_mat)
                 {
-                    int uns = verificaErrorAlumno(ref errores_encontrados, clave_unica, clave_carrera, clave_plan_estudios, generacion, activo);
-                    ErroresPorAlumno err = (ErroresPorAlumno)ERRORES_POR_ALUMNO[uns];
+                    int ind_alumno = verificaErrorAlumno(ref errores_encontrados, clave_unica, clave_carrera, clave_plan_estudios, generacion, activo);
+                    ErroresPorAlumno err = (ErroresPorAlumno)ERRORES_POR_ALUMNO[ind_alumno];
 
                     ErroresPorMateria err_mat = new ErroresPorMateria();
                     err_mat.id_registro = id_registro;
@@ -888,11 +888,11 @@ namespace VerificarKardex
 
                     if (err.errores == null) err.errores = new ArrayList();
 
-                    int r_AC = revisionCasoCompleto(ref err.errores, err_mat.id_registro, err_mat.clave_materia);
-                    err.errores.Insert(r_AC, err_mat);
-                    err.errores.RemoveAt(r_AC + 1);
+                    int ind_error = revisionCasoCompleto(ref err.errores, err_mat.id_registro, err_mat.clave_materia);
+                    err.errores.Insert(ind_error, err_mat);
+                    err.errores.RemoveAt(ind_error + 1);
 
-                    ERRORES_POR_ALUMNO[uns] = err;
+                    ERRORES_POR_ALUMNO[ind_alumno] = err;
                 }
             }
         }
@@ -914,8 +914,8 @@ namespace VerificarKardex
             if ((clave_tipo_examen != "4" && ciclo_periodo_examen_ante == ciclo_periodo_examen) ||
                 (clave_tipo_examen == "4" && ciclo_periodo_mes_examen_ante == ciclo_periodo_mes_examen))
             {
-                int uns = verificaErrorAlumno(ref errores_encontrados, clave_unica, clave_carrera, clave_plan_estudios, generacion, activo);
-                ErroresPorAlumno err = (ErroresPorAlumno)ERRORES_POR_ALUMNO[uns];
+                int ind_alumno = verificaErrorAlumno(ref errores_encontrados, clave_unica, clave_carrera, clave_plan_estudios, generacion, activo);
+                ErroresPorAlumno err = (ErroresPorAlumno)ERRORES_POR_ALUMNO[ind_alumno];
 
                 ErroresPorMateria err_mat = new ErroresPorMateria();
                 err_mat.id_registro = id_registro;
@@ -927,11 +927,11 @@ namespace VerificarKardex
 
                 if (err.errores == null) err.errores = new ArrayList();
 
-                int r_AC = revisionCasoCompleto(ref err.errores, err_mat.id_registro, err_mat.clave_materia);
-                err.errores.Insert(r_AC, err_mat);
-                err.errores.RemoveAt(r_AC + 1);
+                int ind_error = revisionCasoCompleto(ref err.errores, err_mat.id_registro, err_mat.clave_materia);
+                err.errores.Insert(ind_error, err_mat);
+                err.errores.RemoveAt(ind_error + 1);
 
-                ERRORES_POR_ALUMNO[uns] = err;
+                ERRORES_POR_ALUMNO[ind_alumno] = err;
 
                 return true;
             }
@@ -964,13 +964,13 @@ namespace VerificarKardex
                 if (ind_act > ind_AC)
                 {
                     String cve_mat = ren[ind_act]["clave_materia"].ToString();
-                    int uns = -1;
+                    int ind_alumno = -1;
                     for (; ind_act < ren.Length; ind_act++)
                     {
-                        if (uns < 0) uns = verificaErrorAlumno(ref errores_encontrados, clave_unica, clave_carrera, clave_plan_estudios, generacion, activo);
+                        if (ind_alumno < 0) ind_alumno = verificaErrorAlumno(ref errores_encontrados, clave_unica, clave_carrera, clave_plan_estudios, generacion, activo);
                         String id_registro = ren[ind_act]["id"].ToString();
 
-                        ErroresPorAlumno err = (ErroresPorAlumno)ERRORES_POR_ALUMNO[uns];
+                        ErroresPorAlumno err = (ErroresPorAlumno)ERRORES_POR_ALUMNO[ind_alumno];
 
                         ErroresPorMateria err_mat = new ErroresPorMateria();
                         err_mat.id_registro = id_registro;
@@ -982,11 +982,11 @@ namespace VerificarKardex
 
                         if (err.errores == null) err.errores = new ArrayList();
 
-                        int r_AC = revisionCasoCompleto(ref err.errores, err_mat.id_registro, err_mat.clave_materia);
-                        err.errores.Insert(r_AC, err_mat);
-                        err.errores.RemoveAt(r_AC + 1);
+                        int ind_error = revisionCasoCompleto(ref err.errores, err_mat.id_registro, err_mat.clave_materia);
+                        err.errores.Insert(ind_error, err_mat);
+                        err.errores.RemoveAt(ind_error + 1);
 
-                        ERRORES_POR_ALUMNO[uns] = err;
+                        ERRORES_POR_ALUMNO[ind_alumno] = err;
                     }
 
                     return true;
@@ -1050,21 +1050,21 @@ namespace VerificarKardex
             {
                 if (calificacion != "AC")
                 {
-                    Decimal uns = -1;
+                    Decimal num_calif = -1;
 
                     try
                     {
-                        uns = Convert.ToDecimal(calificacion);
+                        num_calif = Convert.ToDecimal(calificacion);
                     }
                     catch
                     {
-                        uns = -1;
+                        num_calif = -1;
                     }
 
                     // A grade that cannot be parsed falls to -1 here, so an "A" row with a
                     // non-numeric grade other than AC is always corrected to "R". With a minimum
                     // of 6, "05.0" marked A gets R.
-                    if (uns < min_calif_apro) estado_nuevo = "R";
+                    if (num_calif < min_calif_apro) estado_nuevo = "R";
                 }
             }
             else
@@ -1073,25 +1073,25 @@ namespace VerificarKardex
                 {
                     // Defaults to 11 so that a non-numeric grade other than NA, NP or SD counts as
                     // passing. With a minimum of 6, "07.0" marked R gets A.
-                    Decimal uns = 11;
+                    Decimal num_calif = 11;
 
                     try
                     {
-                        uns = Convert.ToDecimal(calificacion);
+                        num_calif = Convert.ToDecimal(calificacion);
                     }
                     catch
                     {
-                        uns = 11;
+                        num_calif = 11;
                     }
 
-                    if (uns >= min_calif_apro) estado_nuevo = "A";
+                    if (num_calif >= min_calif_apro) estado_nuevo = "A";
                 }
             }
 
             if (estado_nuevo != "")
             {
-                int uns = verificaErrorAlumno(ref errores_encontrados, clave_unica, clave_carrera, clave_plan_estudios, generacion, activo);
-                ErroresPorAlumno err = (ErroresPorAlumno)ERRORES_POR_ALUMNO[uns];
+                int ind_alumno = verificaErrorAlumno(ref errores_encontrados, clave_unica, clave_carrera, clave_plan_estudios, generacion, activo);
+                ErroresPorAlumno err = (ErroresPorAlumno)ERRORES_POR_ALUMNO[ind_alumno];
 
                 ErroresPorMateria err_mat = new ErroresPorMateria();
                 err_mat.id_registro = id_registro;
@@ -1104,11 +1104,11 @@ namespace VerificarKardex
 
                 if (err.errores == null) err.errores = new ArrayList();
 
-                int r_AC_err = revisionCasoCompleto(ref err.errores, err_mat.id_registro, err_mat.clave_materia);
-                err.errores.Insert(r_AC_err, err_mat);
-                err.errores.RemoveAt(r_AC_err + 1);
+                int ind_error = revisionCasoCompleto(ref err.errores, err_mat.id_registro, err_mat.clave_materia);
+                err.errores.Insert(ind_error, err_mat);
+                err.errores.RemoveAt(ind_error + 1);
 
-                ERRORES_POR_ALUMNO[uns] = err;
+                ERRORES_POR_ALUMNO[ind_alumno] = err;
 
                 estado_materia = estado_nuevo;
                 // The corrected status is written back to the row, so later checks in the same run
@@ -1149,18 +1149,18 @@ namespace VerificarKardex
 
             if (calif != "AC" && calif != "NA" && calif != "NP" && calif != "SD")
             {
-                Decimal num_clif = -1;
+                Decimal num_calif = -1;
 
                 try
                 {
-                    num_clif = Convert.ToDecimal(calif);
+                    num_calif = Convert.ToDecimal(calif);
                 }
                 catch
                 {
-                    num_clif = -1;
+                    num_calif = -1;
                 }
 
-                if (num_clif < 0 || num_clif > 10)
+                if (num_calif < 0 || num_calif > 10)
                 {
                     error_formato = true;
                 }
@@ -1170,7 +1170,7 @@ namespace VerificarKardex
                     // "8" becomes "08.0" and "10" becomes "10.0". "9.5" also becomes "09.5".
                     if (calif.IndexOf('.') != 2)
                     {
-                        calif = String.Format("{0:00.0}", num_clif);
+                        calif = String.Format("{0:00.0}", num_calif);
                         mayusc = true;
                     }
                 }
@@ -1178,8 +1178,8 @@ namespace VerificarKardex
 
             if (error_formato || mayusc)
             {
-                int uns = verificaErrorAlumno(ref errores_encontrados, clave_unica, clave_carrera, clave_plan_estudios, generacion, activo);
-                ErroresPorAlumno err = (ErroresPorAlumno)ERRORES_POR_ALUMNO[uns];
+                int ind_alumno = verificaErrorAlumno(ref errores_encontrados, clave_unica, clave_carrera, clave_plan_estudios, generacion, activo);
+                ErroresPorAlumno err = (ErroresPorAlumno)ERRORES_POR_ALUMNO[ind_alumno];
 
                 ErroresPorMateria err_mat = new ErroresPorMateria();
                 err_mat.id_registro = id_registro;
@@ -1193,11 +1193,11 @@ namespace VerificarKardex
 
                 if (err.errores == null) err.errores = new ArrayList();
 
-                int r_AC = revisionCasoCompleto(ref err.errores, err_mat.id_registro, err_mat.clave_materia);
-                err.errores.Insert(r_AC, err_mat);
-                err.errores.RemoveAt(r_AC + 1);
+                int ind_error = revisionCasoCompleto(ref err.errores, err_mat.id_registro, err_mat.clave_materia);
+                err.errores.Insert(ind_error, err_mat);
+                err.errores.RemoveAt(ind_error + 1);
 
-                ERRORES_POR_ALUMNO[uns] = err;
+                ERRORES_POR_ALUMNO[ind_alumno] = err;
 
                 // The row is left unchanged on a format error, since no corrected value exists.
                 if (error_formato) return false;
@@ -1217,7 +1217,7 @@ namespace VerificarKardex
         /// </summary>
         int revisionCasoCompleto(ref ArrayList errores, String id, String clave_materia)
         {
-            int r_AC = -1;
+            int ind_error = -1;
             Boolean enc = false;
 
             // Scans backwards only while entries belong to the same subject. Subjects are
@@ -1230,7 +1230,7 @@ namespace VerificarKardex
                     enc = true;
                     if (err.id_registro == id)
                     {
-                        r_AC = u;
+                        ind_error = u;
                         break;
                     }
                 }
@@ -1260,11 +1260,11 @@ namespace VerificarKardex
 
                     errores.Add(err_mat);
 
-                    if (err_mat.id_registro == id) r_AC = errores.Count - 1;
+                    if (err_mat.id_registro == id) ind_error = errores.Count - 1;
                 }
             }
 
-            return r_AC;
+            return ind_error;
         }
 
         void obtenDescErrorSolucion_Calificacion(ref ErroresPorMateria errMateria)
