@@ -700,8 +700,7 @@ namespace VerificarKardex
             // resuelveAlumno passes only the fixed names calificacion, estado_materia,
             // numero_oportunidad and activo. The value and the id are added to PARAMETROS_CAMBIOS
             // as a side effect.
-            string query = " UPDATE Kardex  SET " + campo_a_modificar + " = " + agregaParametro(valor_para_asignar) + "  WHERE id = " + agregaParametro(id_registro) + "; ";
-            return query;
+            return " UPDATE Kardex  SET " + campo_a_modificar + " = " + agregaParametro(valor_para_asignar) + "  WHERE id = " + agregaParametro(id_registro) + "; ";
         }
         private string agregaParametro(string valor)
         {
@@ -711,7 +710,7 @@ namespace VerificarKardex
             // value and "@p1" for the id, and a following borrar starts at "@p2". A null value is
             // sent as an empty string.
             string nombre = "@p" + PARAMETROS_CAMBIOS.Count.ToString();
-            PARAMETROS_CAMBIOS.Add(new SqlParameter(nombre, (object)(valor ?? "")));
+            PARAMETROS_CAMBIOS.Add(new SqlParameter(nombre, valor ?? ""));
             return nombre;
         }
         private string borrar(string id_registro, string clave_alumno, string clave_carrera, string clave_plan_estudios, string generacion_alumno, string clave_materia, string clave_grupo, string clave_ciclo_escolar, string periodo, string rpe_profesor, string calificacion, string clave_tipo_examen, string fecha_acta, string id_tipo_modalidad, string mesregularizacion)
@@ -723,7 +722,7 @@ namespace VerificarKardex
             // the server's GETDATE(). es_parcial is always written as 0. fecha_acta and
             // mesregularizacion go in as SQL text rather than parameters. Their helpers only ever
             // produce NULL, a CONVERT of digits and slashes, or an integer from 0 to 12.
-            string query = " INSERT INTO [AutorizacionCalificacionesEliminadas] ([clave_unica], [clave_materia], [clave_grupo], [clave_ciclo_escolar], [periodo], [rpe_profesor], [cve_plan_estudios], [cve_carrera], [rpe_autorizo], [modifico], [fecha_modificacion], [generacion]) " +
+            return " INSERT INTO [AutorizacionCalificacionesEliminadas] ([clave_unica], [clave_materia], [clave_grupo], [clave_ciclo_escolar], [periodo], [rpe_profesor], [cve_plan_estudios], [cve_carrera], [rpe_autorizo], [modifico], [fecha_modificacion], [generacion]) " +
                             " VALUES (" + agregaParametro(clave_alumno) + ", " + agregaParametro(clave_materia) + ", " + agregaParametro(clave_grupo) + ", " + agregaParametro(clave_ciclo_escolar) + ", " + agregaParametro(periodo) + ", " + agregaParametro(rpe_profesor) + ", " + agregaParametro(clave_plan_estudios) + ", " + agregaParametro(clave_carrera) + ", " + agregaParametro(RPE_AUTORIZA) + ", " + agregaParametro(USUARIO) + ", GETDATE(), " + agregaParametro(generacion_alumno) + "); " +
 
                             " INSERT INTO [CalificacionesEliminadas] ([calificacion], [clave_tipo_examen], [es_parcial], [fecha_acta], [id_tipo_modalidad], [mesregularizacion], [id_autorizacion_calificaciones_eliminadas]) " +
@@ -731,7 +730,6 @@ namespace VerificarKardex
 
                             " DELETE FROM Kardex " +
                             " WHERE id = " + agregaParametro(id_registro) + "; ";
-            return query;
         }
         /// <summary>
         /// Any value outside 1–12, non-numeric or null becomes "0". The result is inlined as SQL
@@ -790,13 +788,13 @@ namespace VerificarKardex
             textBoxNumAlumnos.Text = (IND_ALU + 1).ToString();
             if (IND_ALU % 7 == 0)
             {
-                textBoxPorcentaje.Text = ((Math.Round((decimal)(IND_ALU + 1) / (decimal)ALUMNOS.Rows.Count, 2)) * 100).ToString().Split('.')[0];
+                textBoxPorcentaje.Text = ((Math.Round((decimal)(IND_ALU + 1) / ALUMNOS.Rows.Count, 2)) * 100).ToString().Split('.')[0];
                 int indices = IND_ALU - IND_INI_RELOJ;
                 if (indices > 0)
                 {
                     int restantes = ALUMNOS.Rows.Count - 1 - IND_ALU;
-                    TimeSpan a = DateTime.Now - RELOJ_INI;
-                    TimeSpan estimado = new TimeSpan((a.Ticks * restantes) / indices);
+                    TimeSpan transcurrido = DateTime.Now - RELOJ_INI;
+                    TimeSpan estimado = new TimeSpan((transcurrido.Ticks * restantes) / indices);
                     textBoxTiempo.Text = estimado.Hours.ToString().PadLeft(2, '0') + ":" + estimado.Minutes.ToString().PadLeft(2, '0') + ":" + estimado.Seconds.ToString().PadLeft(2, '0');
                 }
             }
@@ -811,13 +809,13 @@ namespace VerificarKardex
             textBoxNumAlumnos.Text = ALUMNOS_RESUELTOS.ToString();
             if (ALUMNOS_RESUELTOS % 7 == 0)
             {
-                textBoxPorcentaje.Text = ((Math.Round((decimal)ALUMNOS_RESUELTOS / (decimal)TOTAL_RESOLVER, 2)) * 100).ToString().Split('.')[0];
+                textBoxPorcentaje.Text = ((Math.Round((decimal)ALUMNOS_RESUELTOS / TOTAL_RESOLVER, 2)) * 100).ToString().Split('.')[0];
                 int indices = ALUMNOS_RESUELTOS - IND_INI_RELOJ;
                 if (indices > 0)
                 {
                     int restantes = TOTAL_RESOLVER - ALUMNOS_RESUELTOS;
-                    TimeSpan a = DateTime.Now - RELOJ_INI;
-                    TimeSpan estimado = new TimeSpan((a.Ticks * restantes) / indices);
+                    TimeSpan transcurrido = DateTime.Now - RELOJ_INI;
+                    TimeSpan estimado = new TimeSpan((transcurrido.Ticks * restantes) / indices);
                     textBoxTiempo.Text = estimado.Hours.ToString().PadLeft(2, '0') + ":" + estimado.Minutes.ToString().PadLeft(2, '0') + ":" + estimado.Seconds.ToString().PadLeft(2, '0');
                 }
             }
