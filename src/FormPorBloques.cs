@@ -265,13 +265,12 @@ namespace VerificarKardex
 
         private void buttonAccion_Click(object sender, EventArgs e)
         {
-            // A new review starts with every solution chosen; the other captions keep the choice.
-            if (buttonAccion.Text == "Iniciar la Revisión")
-                comboBoxSoluciones.SelectedIndex = 0;
             // The caption is the process state. These literals must match exactly the captions set
             // elsewhere in the form.
             if (buttonAccion.Text == "Iniciar la Revisión")
             {
+                // A new review starts with every solution chosen; the other captions keep the choice.
+                comboBoxSoluciones.SelectedIndex = 0;
                 PASO = "REVISION";
                 buttonAccion.Enabled = false;
                 buttonAccion.Text = "Pausar";
